@@ -136,10 +136,8 @@ namespace AS.EntroScripter
             {
                 //update the accessed time and refresh the observablecollection (also resorted)
                 _file.LastAccessed = DateTime.Now;
-
-
-                // Only the existing item's LastAccessed changes here. The collection raises no
-                // CollectionChanged for it.
+                _todaysFiles.View.Refresh();
+                _earlierFiles.View.Refresh();
                 return _file;
             }
             else
@@ -166,6 +164,8 @@ namespace AS.EntroScripter
                 _file.LastAccessed = DateTime.Now;
                 // Overwrites any stored description, including with an empty one.
                 _file.Description = description;
+                _todaysFiles.View.Refresh();
+                _earlierFiles.View.Refresh();
 
                 return _file;
             }

@@ -43,8 +43,8 @@ namespace AS.EntroScripter.Dialogs
 
         public SaveDialog()
         {
-            this.InitializeComponent();
-
+            // The commands are made before InitializeComponent, whose ElementName bindings read
+            // them once: the properties raise no change notification.
             _saveCommand = new ESCommand(
                 new Predicate<object>(SaveCommand_CanExecute),
                 new Action<object>(SaveCommand_Execute));
@@ -52,6 +52,8 @@ namespace AS.EntroScripter.Dialogs
             _cancelCommand = new ESCommand(
                 new Predicate<object>(CancelCommand_CanExecute),
                 new Action<object>(CancelCommand_Execute));
+
+            this.InitializeComponent();
         }
 
 
