@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace AS.EntroScripter.Tests
@@ -16,12 +17,10 @@ namespace AS.EntroScripter.Tests
             log.Trace("traced by the test");
             log.TraceException("failed in the test", new InvalidOperationException("the exception's message"));
 
-            string[] files = Directory.GetFiles(LoggingService.FolderPath, "*Application.log");
+            string[] files = Directory.GetFiles(LoggingService.FolderPath).Where(f => File.ReadAllText(f).Contains("traced by the test")).ToArray();
             try
             {
-                string text = File.ReadAllText(Assert.Single(files));
-                Assert.Contains("traced by the test", text);
-                Assert.Contains("failed in the test Exception Details the exception's message", text);
+                Assert.Contains("failed in the test Exception Details the exception's message", File.ReadAllText(Assert.Single(files)));
             }
             finally
             {

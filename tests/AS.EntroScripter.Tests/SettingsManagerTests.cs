@@ -12,14 +12,23 @@ namespace AS.EntroScripter.Tests
     {
         private static readonly string SettingsFile = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\EntroScripter\Settings.xml";
 
+        /// <summary>
+        /// The machine's own settings, put back when the test ends
+        /// </summary>
+        private byte[] _stored;
+
         public SettingsManagerTests()
         {
+            if (File.Exists(SettingsFile))
+                _stored = File.ReadAllBytes(SettingsFile);
             File.Delete(SettingsFile);
         }
 
         public void Dispose()
         {
             File.Delete(SettingsFile);
+            if (_stored != null)
+                File.WriteAllBytes(SettingsFile, _stored);
         }
 
         private static SettingsManager Manager(params PlacementSetting[] settings)
