@@ -1,6 +1,7 @@
 // Stand-in for Telerik's RadWindow, which no registry here serves (see the README): a plain
 // ContentControl that is shown in a real WPF Window, with only the members this project uses.
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
@@ -111,7 +112,7 @@ namespace Telerik.Windows.Controls
     {
         private static readonly RadWindowManager _current = new RadWindowManager();
 
-        internal readonly System.Collections.Generic.List<RadWindow> OpenWindows = new System.Collections.Generic.List<RadWindow>();
+        internal readonly List<RadWindow> OpenWindows = new List<RadWindow>();
 
         public static RadWindowManager Current
         {
