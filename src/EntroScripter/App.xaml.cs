@@ -28,10 +28,10 @@ namespace EntroScripter
             AppDomain.CurrentDomain.AssemblyResolve += (sender, args) =>
             {
                 Assembly a = Assembly.GetExecutingAssembly();
-                // This keeps the simple name from a full assembly name, so
+                // This keeps the simple name from a full or simple assembly name, so
                 // "Telerik.Windows.Controls, Version=..., Culture=neutral" becomes
                 // "Telerik.Windows.Controls.dll".
-                string sDllName = args.Name.Substring(0, args.Name.IndexOf(',')) + ".dll";
+                string sDllName = args.Name.Split(',')[0] + ".dll";
                 // Resource names carry a namespace prefix, so they are matched by suffix. The
                 // first matching resource wins.
                 var names = a.GetManifestResourceNames().Where(s => s.EndsWith(sDllName));

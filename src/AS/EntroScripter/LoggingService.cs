@@ -48,7 +48,7 @@ namespace AS.EntroScripter
                     Directory.CreateDirectory(_folderPath);
                     // The file name comes from the time of the first message followed by
                     // "_Application.log".
-                    _filePath = string.Format(@"{0}{1}{2}_{3}", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"\EntroScripter\Logs\", time.ToString("yyyy_MM_dd_hh_mm_ss"), "Application.log");
+                    _filePath = string.Format(@"{0}{1}{2}_{3}", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"\EntroScripter\Logs\", time.ToString("yyyy_MM_dd_HH_mm_ss"), "Application.log");
                 }
 
                 if (!File.Exists(_filePath))
@@ -67,10 +67,12 @@ namespace AS.EntroScripter
             {
                 // The file is opened and closed for each message, so it is not held open between
                 // calls.
-                StreamWriter sw = File.AppendText(_filePath);
-                sw.WriteLine(time.ToString("dd-MM-yyyy hh:mm:ss") + " | " + component + " >> " + logString);
-                sw.Flush();
-                sw.Close();
+                using (StreamWriter sw = File.AppendText(_filePath))
+                {
+                    sw.WriteLine(time.ToString("dd-MM-yyyy HH:mm:ss") + " | " + component + " >> " + logString);
+                    sw.Flush();
+                    sw.Close();
+                }
             }
             catch (Exception ex)
             {

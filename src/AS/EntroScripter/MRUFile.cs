@@ -51,7 +51,7 @@ namespace AS.EntroScripter
         {
             get
             {
-                return FullFilePath.Replace(Filename, "");
+                return FullFilePath.Remove(FullFilePath.LastIndexOf(Filename));
             }
         }
        
@@ -63,14 +63,14 @@ namespace AS.EntroScripter
             get { return _fullPath; }
             set
             {
-                // Filename and Path derive from this value, so Filename is notified alongside it.
+                // Filename and Path derive from this value, so both are notified alongside it.
                 // Nothing is raised when the same path is assigned again.
                 if (_fullPath != value)
                 {
                     _fullPath = value;
                     NotifyPropertyChanged("FullFilePath");
                     NotifyPropertyChanged("Filename");
-                    NotifyPropertyChanged("LastAccessed");
+                    NotifyPropertyChanged("Path");
                 }
             }
         }
